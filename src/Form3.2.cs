@@ -35,7 +35,7 @@ namespace TestAppCSharp
                 using (HttpClient client = new HttpClient())
                 {
                     HttpResponseMessage deleteResponse = await client.PostAsync(
-                        "https://mis.growers.example/api/pellerix/delete_delivery.php",
+                        MisUrl + "/api/pellerix/delete_delivery.php",
                         new StringContent(deleteJson, Encoding.UTF8, "application/json"));
 
                     string deleteResult = await deleteResponse.Content.ReadAsStringAsync();
@@ -95,7 +95,7 @@ namespace TestAppCSharp
                 using (HttpClient client = new HttpClient())
                 {
                     HttpResponseMessage insertResponse = await client.PostAsync(
-                        "https://mis.growers.example/api/pellerix/insert_deleted_delivery.php",
+                        MisUrl + "/api/pellerix/insert_deleted_delivery.php",
                         new StringContent(insertJson, Encoding.UTF8, "application/json"));
 
                     string insertResult = await insertResponse.Content.ReadAsStringAsync();

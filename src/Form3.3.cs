@@ -86,7 +86,7 @@ namespace TestAppCSharp
         {
             string rreply = "Failed";
 
-            HttpWebRequest rrequest = (HttpWebRequest)WebRequest.Create("http://coop-portal.example/api/input.php");
+            HttpWebRequest rrequest = (HttpWebRequest)WebRequest.Create(MisUrl + "/api/input.php");
 
             // Each value is escaped so that an "&" or "=" typed by staff cannot split a field or
             // add a new one.
@@ -240,7 +240,7 @@ namespace TestAppCSharp
                     factory = txtfactory.Text.Trim()
                 };
 
-                string apiUrl = "https://mis.coop-services.example/api/estate/get_member_total.php";
+                string apiUrl = MisUrl + "/api/estate/get_member_total.php";
 
                 // Convert payload to JSON
                 string json = JsonConvert.SerializeObject(payload);

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Configuration;
 using System.Windows.Forms;
 using System.Net.Http;
 using MySql.Data.MySqlClient;
@@ -14,6 +15,13 @@ namespace TestAppCSharp
         /// new connection opened per form.
         /// </summary>
         private static readonly HttpClient client = new HttpClient();
+
+        /// <summary>
+        /// Scheme and host of the MIS web service and of the SMS gateway, from App.config; each
+        /// call adds its own path.
+        /// </summary>
+        internal static readonly string MisUrl = ConfigurationManager.AppSettings["MisUrl"];
+        internal static readonly string SmsUrl = ConfigurationManager.AppSettings["SmsUrl"];
 
         /// <summary>
         /// One farmer record as exchanged in JSON; property names are lower case with underscores

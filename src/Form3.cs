@@ -27,7 +27,7 @@ namespace TestAppCSharp
         SerialPort serialPort1 = new SerialPort();
         private string currentUser;
         private bool closed;
-        MySqlConnection connection = new MySqlConnection("datasource=db.coop.example;port=3306;Initial Catalog='coop_mis';username=<db-user>;password=<db-password>;SSL Mode=None; convert zero datetime=True");
+        MySqlConnection connection = new MySqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["coop_mis"].ConnectionString);
         private MySqlCommand command;
         private PaperSize pageSize;
         private List<string> arrProjectList;
@@ -156,7 +156,7 @@ namespace TestAppCSharp
             {
                 arrProjectList = new List<string>();
                 cboMemberno.Items.Clear();
-                var httpWebRequest = (HttpWebRequest)WebRequest.Create(@"http://mis.coop.example/api/get_members.php");
+                var httpWebRequest = (HttpWebRequest)WebRequest.Create(MisUrl + "/api/get_members.php");
                 var httpResponse = (HttpWebResponse)httpWebRequest.GetResponse();
 
                 using (var stream = httpResponse.GetResponseStream())
@@ -514,7 +514,7 @@ namespace TestAppCSharp
         private string SendSMS(string phone, string message, string apikey)
         {
             string response = "Failed to send";
-            var httpWebRequest = (HttpWebRequest)WebRequest.Create(@"https://bulk.alvar.co.ke/sms/v3/sendsms");
+            var httpWebRequest = (HttpWebRequest)WebRequest.Create(SmsUrl + "/sms/v3/sendsms");
             httpWebRequest.ContentType = "application/json";
             httpWebRequest.Method = "POST";
             using (var streamWriter = new StreamWriter(httpWebRequest.GetRequestStream()))

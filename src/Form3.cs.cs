@@ -95,7 +95,7 @@ namespace TestAppCSharp
                     api_key = "YOUR_API_KEY"   // API key
                 };
 
-                string apiUrl = "https://mis.cyvanixfcs.example/api/pellerix/insert_delivery.php";
+                string apiUrl = MisUrl + "/api/pellerix/insert_delivery.php";
                 string json = JsonConvert.SerializeObject(payload);
                 var content = new StringContent(json, Encoding.UTF8, "application/json");
 
@@ -233,7 +233,7 @@ namespace TestAppCSharp
             GenerateID();
 
             WebClient wc = new WebClient();
-            string sujson = wc.DownloadString($"http://mis.cyvanixfcs.example/api/get_deliveries_pellerix.php");
+            string sujson = wc.DownloadString($"{MisUrl}/api/get_deliveries_pellerix.php");
             List<Users> pers = JsonConvert.DeserializeObject<List<Users>>(sujson);
             dataGridView1.DataSource = pers;
             #endregion
@@ -245,7 +245,7 @@ namespace TestAppCSharp
         private void loadgrid()
         {
             WebClient wc = new WebClient();
-            string sujson = wc.DownloadString($"http://mis.cyvanixfcs.example/api/get_deliveries_pellerix.php");
+            string sujson = wc.DownloadString($"{MisUrl}/api/get_deliveries_pellerix.php");
             List<Users> pers = JsonConvert.DeserializeObject<List<Users>>(sujson);
             dataGridView1.DataSource = pers;
         }

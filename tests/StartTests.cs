@@ -1,0 +1,36 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using NUnit.Framework;
+
+namespace TestAppCSharp.Tests
+{
+    public class StartTests : Desk
+    {
+        [Test]
+        public void SignInOpensTheDeskWithItsData()
+        {
+            Form3 desk = SignIn("amina");
+
+            Assert.That(desk, Is.Not.Null);
+            Assert.That(Text(desk, "txtstaff"), Is.EqualTo("amina"));
+            Assert.That(Text(desk, "txtdate"), Is.EqualTo(DateTime.Now.ToString("yyyy-MM-dd")));
+            string receipt = Text(desk, "txtvc");
+            Assert.That(receipt, Does.Match("^[0-9]{8}$"));
+            Assert.That(receipt.Distinct().Count(), Is.EqualTo(8));
+            var rows = Mis("/api/get_deliveries_pellerix.php");
+            Assert.That(Find<DataGridView>(desk, "dataGridView1").Rows.Count, Is.EqualTo(rows.Count));
+            double total = 0;
+            foreach (var row in rows)
+                total += (double)row.weighed_kgs;
+            Assert.That(Text(desk, "label1"), Is.EqualTo(total.ToString("N")));
+        }
+
+        [Test]
+        public void EmptyNameShowsMessageAndOpensNothing()
+        {
+            Assert.That(SignIn(" "), Is.Null);
+            Assert.That(Message(), Is.EqualTo("Please enter your user name."));
+        }
+    }
+}
