@@ -224,7 +224,7 @@ namespace TestAppCSharp
 
         private async void txtmember_TextChanged_1(object sender, EventArgs e)
         {
-            
+            await FetchMemberTotal();
         }
         /// <summary>
         /// Every outcome writes both total boxes. Any exception, non-success status, unsuccessful

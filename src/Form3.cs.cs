@@ -212,6 +212,7 @@ namespace TestAppCSharp
             {
                 connectdevice();//connect scale
                 loadgrid();
+                Getmembers();
                 txtmember.Text = "";
             }
             catch (Exception exd)

@@ -75,6 +75,13 @@ namespace TestAppCSharp.Tests
             Find<Button>(parent, button).PerformClick();
         }
 
+        /// <summary>Raises a control's event as user input does, through its protected On method.</summary>
+        protected static void Raise(Control control, string onEvent, EventArgs args)
+        {
+            control.GetType().GetMethod(onEvent, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { args.GetType() }, null)
+                .Invoke(control, new object[] { args });
+        }
+
         /// <summary>Pumps the message loop until the condition holds, so async handlers finish.</summary>
         protected static void Pump(Func<bool> until, int seconds = 15)
         {

@@ -28,6 +28,8 @@ void Store(string no, string name, string product, string kgs, string staff, str
 
 Store("M001", "Jane Wanjiku", "Cherry", "25.5", "seed", "254700111001", "2026-12-01", "Gatura", "13572468");
 Store("M002", "John Kamau", "Mbuni", "14", "seed", "254700111002", "2026-12-02", "Gatura", "24681357");
+Store("M003", "Grace Akinyi", "Cherry", "9", "seed", "254700111003", "2026-12-03", "Kiamara", "35792468");
+deliveries[2]["status"] = "Canceled";
 
 app.MapGet("/api/get_members.php", () => members.Select(m =>
 {
