@@ -175,6 +175,9 @@ namespace TestAppCSharp
             pd.PrintPage += new PrintPageEventHandler(pd_PrintPagee);
             pv.Document = pd;
             pv.ShowDialog();
+            // Mono's preview leaves its own controller on the document, which would send the page
+            // back to the preview; the standard controller sends it to the printer.
+            pd.PrintController = new StandardPrintController();
             try
             {
                 pd.Print();
@@ -199,7 +202,6 @@ namespace TestAppCSharp
             SolidBrush blacklight = new SolidBrush(Color.Gray);
             g.DrawString(reprint(), fa, blacklight, 10, 10);
 
-            g.Dispose();
         }
         public string reprint()
         {

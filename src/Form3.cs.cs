@@ -339,7 +339,6 @@ namespace TestAppCSharp
             SolidBrush sb = new SolidBrush(Color.Gray);
 
             g.DrawString(GetPrintStr(), printFont, sb, 10, 10);
-            g.Dispose();
             #endregion
         }
 

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Reflection;
@@ -23,10 +25,12 @@ namespace TestAppCSharp.Tests
         [SetUp]
         public void StartCloser()
         {
+            Messages.Clear();
+            var closed = new HashSet<Form>();
             closer = new System.Windows.Forms.Timer { Interval = 50 };
             closer.Tick += (s, e) =>
             {
-                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(closed.Add).ToList())
                 {
                     var text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                     if (text != null)
@@ -101,6 +105,23 @@ namespace TestAppCSharp.Tests
             string text = Messages[0];
             Messages.RemoveAt(0);
             return text;
+        }
+
+        /// <summary>
+        /// Runs a printing action and returns the text of the receipt that the CUPS-PDF printer
+        /// stand-in writes for it.
+        /// </summary>
+        protected static string Printed(Action print)
+        {
+            var folder = new DirectoryInfo(Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF"));
+            folder.Create();
+            var before = folder.GetFiles("*.pdf").Select(f => f.Name).ToList();
+            print();
+            FileInfo receipt = null;
+            Pump(() => (receipt = folder.GetFiles("*.pdf").FirstOrDefault(f => !before.Contains(f.Name))) != null, 60);
+            Thread.Sleep(1000);
+            var text = Process.Start(new ProcessStartInfo("pdftotext", $"\"{receipt.FullName}\" -") { RedirectStandardOutput = true, UseShellExecute = false });
+            return text.StandardOutput.ReadToEnd();
         }
 
         /// <summary>Reads a JSON answer of the MIS stand-in that App.config points at.</summary>
