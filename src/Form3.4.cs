@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Windows.Forms;
 using System.Net.Http;
-using MySql.Data.MySqlClient;
+using MySqlConnector;
 using Newtonsoft.Json;
 using System.Data.SqlClient;
 

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using MySql.Data.MySqlClient;
+using MySqlConnector;
 using System.Drawing.Printing;
 using Newtonsoft.Json;
 using System.Text;
