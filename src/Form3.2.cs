@@ -324,6 +324,19 @@ namespace TestAppCSharp
             txtstafff.Text = dataGridView1.Rows[e.RowIndex].Cells[5].Value.ToString();
         }
 
+        /// <summary>
+        /// Mono's DataGridView raises no RowHeaderMouseClick, so a click that lands on a row
+        /// header is handed to that handler here.
+        /// </summary>
+        private void dataGridView1_MouseClick(object sender, MouseEventArgs e)
+        {
+            DataGridView.HitTestInfo hit = dataGridView1.HitTest(e.X, e.Y);
+            if (hit.Type == DataGridViewHitTestType.RowHeader)
+            {
+                dataGridView1_RowHeaderMouseClick(sender, new DataGridViewCellMouseEventArgs(-1, hit.RowIndex, e.X, e.Y, e));
+            }
+        }
+
         private void btnsearch_Click(object sender, EventArgs e)
         {
 

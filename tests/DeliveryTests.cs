@@ -50,16 +50,13 @@ namespace TestAppCSharp.Tests
         {
             Form3 desk = SignIn("amina");
             Fill(desk, "M001", "0.2", "Cherry", "Main crop");
-            Click(desk, "btnsubmit");
-            Assert.That(Message(), Is.EqualTo("Cannot Submit Less than 0.3KG, Please input weight"));
+            Assert.That(Answer(desk, "btnsubmit"), Is.EqualTo("Cannot Submit Less than 0.3KG, Please input weight"));
             Fill(desk, "M001", "5", "", "Main crop");
-            Click(desk, "btnsubmit");
-            Assert.That(Message(), Is.EqualTo("Please select coffee type"));
+            Assert.That(Answer(desk, "btnsubmit"), Is.EqualTo("Please select coffee type"));
 
             int rows = Mis("/api/get_deliveries_pellerix.php").Count;
             Fill(desk, "X999", "5", "Cherry", "Main crop");
-            Click(desk, "btnsubmit");
-            Assert.That(Message(), Is.EqualTo("Delivery not successful: No member with number X999."));
+            Assert.That(Answer(desk, "btnsubmit"), Is.EqualTo("Delivery not successful: No member with number X999."));
             Assert.That(Mis("/api/get_deliveries_pellerix.php").Count, Is.EqualTo(rows));
         }
 
@@ -67,17 +64,14 @@ namespace TestAppCSharp.Tests
         public void SendToPortalStoresTheDelivery()
         {
             Form3 desk = SignIn("amina");
-            Click(desk, "button14");
-            Assert.That(Message(), Is.EqualTo("Input all fields to submit."));
+            Assert.That(Answer(desk, "button14"), Is.EqualTo("Input all fields to submit."));
 
             Fill(desk, "", "7.25", "Cherry", "Main crop");
-            Click(desk, "button14");
-            Assert.That(Message(), Is.EqualTo("Failed, please input all data and try again"));
+            Assert.That(Answer(desk, "button14"), Is.EqualTo("Failed, please input all data and try again"));
 
             int rows = Mis("/api/get_deliveries_pellerix.php").Count;
             Fill(desk, "M002", "7.25", "Cherry", "Main crop");
-            Click(desk, "button14");
-            Assert.That(Message(), Is.EqualTo("Data Submitted Successfully"));
+            Assert.That(Answer(desk, "button14"), Is.EqualTo("Data Submitted Successfully"));
             var stored = Mis("/api/get_deliveries_pellerix.php").Last;
             Assert.That(Mis("/api/get_deliveries_pellerix.php").Count, Is.EqualTo(rows + 1));
             Assert.That(new[] { (string)stored.member_no, (string)stored.weighed_kgs }, Is.EqualTo(new[] { "M002", "7.25" }));

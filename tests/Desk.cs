@@ -79,6 +79,13 @@ namespace TestAppCSharp.Tests
             Find<Button>(parent, button).PerformClick();
         }
 
+        /// <summary>Clicks a button and returns the text of the message box it shows.</summary>
+        protected string Answer(Control parent, string button)
+        {
+            Click(parent, button);
+            return Message();
+        }
+
         /// <summary>Raises a control's event as user input does, through its protected On method.</summary>
         protected static void Raise(Control control, string onEvent, EventArgs args)
         {

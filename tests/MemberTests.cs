@@ -54,8 +54,7 @@ namespace TestAppCSharp.Tests
         {
             Form3 desk = SignIn("amina");
             var grid = Find<DataGridView>(desk, "dataGridView2");
-            Click(desk, "button3");
-            Assert.That(Message(), Is.EqualTo("Please enter a member number."));
+            Assert.That(Answer(desk, "button3"), Is.EqualTo("Please enter a member number."));
 
             Find<TextBox>(desk, "txtmember").Text = "M001";
             Pump(() => Text(desk, "txtaccum") == Total("M001"));
@@ -67,8 +66,7 @@ namespace TestAppCSharp.Tests
             Assert.That(Text(desk, "txtaccum"), Is.EqualTo(double.Parse(Total("M001")).ToString("N2")));
 
             Find<TextBox>(desk, "txtmember").Text = "X999";
-            Click(desk, "button3");
-            Assert.That(Message(), Is.EqualTo("No member with number X999."));
+            Assert.That(Answer(desk, "button3"), Is.EqualTo("No member with number X999."));
             Assert.That(grid.DataSource, Is.Null);
         }
 

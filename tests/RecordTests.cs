@@ -11,7 +11,8 @@ namespace TestAppCSharp.Tests
         {
             var grid = Find<DataGridView>(desk, "dataGridView1");
             var row = grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[1].Value == memberNo && (string)r.Cells[10].Value != "Canceled");
-            Raise(grid, "OnRowHeaderMouseClick", new DataGridViewCellMouseEventArgs(-1, row.Index, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
+            var header = grid.GetCellDisplayRectangle(-1, row.Index, false);
+            Raise(grid, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, header.X + header.Width / 2, header.Y + header.Height / 2, 0));
             return row;
         }
 
@@ -19,17 +20,14 @@ namespace TestAppCSharp.Tests
         public void CancelMarksTheDeliveryAndLogsTheReason()
         {
             Form3 desk = SignIn("amina");
-            Click(desk, "btn_Update");
-            Assert.That(Message(), Is.EqualTo("Please select a record to cancel."));
+            Assert.That(Answer(desk, "btn_Update"), Is.EqualTo("Please select a record to cancel."));
 
             string id = (string)Pick(desk, "M002").Cells[0].Value;
             Assert.That(Text(desk, "txt_Name"), Is.EqualTo("John Kamau"));
-            Click(desk, "btn_Update");
-            Assert.That(Message(), Is.EqualTo("Please select a record to cancel."));
+            Assert.That(Answer(desk, "btn_Update"), Is.EqualTo("Please select a record to cancel."));
 
             Find<TextBox>(desk, "txt_Reason").Text = "weighed twice";
-            Click(desk, "btn_Update");
-            Assert.That(Message(), Is.EqualTo("Deletion successful."));
+            Assert.That(Answer(desk, "btn_Update"), Is.EqualTo("Deletion successful."));
             Pump(() => Text(desk, "txt_Name") == "");
             var grid = Find<DataGridView>(desk, "dataGridView1");
             Assert.That(grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == id).Cells[10].Value, Is.EqualTo("Canceled"));
