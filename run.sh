@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # bash run.sh test   installs what is missing, builds the program, the stand-ins and the tests,
 #                    starts the stand-ins and runs the tests under Xvfb.
-# bash run.sh start  starts the stand-ins and the program on the current DISPLAY.
+# bash run.sh start  does the same installs and builds, then starts the stand-ins and the program
+#                    on the current DISPLAY.
 set -euo pipefail
 cd "$(dirname "$0")"
 root=$PWD
@@ -60,6 +61,8 @@ test)
         "$root/tests/bin/Debug/net48/tests.dll" --noresult --inprocess
     ;;
 start)
+    install
+    build
     standins
     cd "$run"
     LD_PRELOAD="$run/ptyioctl.so" mono "$root/src/bin/Debug/net48/TestAppCSharp.exe"
