@@ -201,7 +201,6 @@ namespace TestAppCSharp
             Font fa = new Font("Arial", 10, FontStyle.Bold);
             SolidBrush blacklight = new SolidBrush(Color.Gray);
             g.DrawString(reprint(), fa, blacklight, 10, 10);
-
         }
         public string reprint()
         {
