@@ -39,10 +39,7 @@ namespace TestAppCSharp.Tests
             Assert.That(Text(desk, "txtvc"), Does.Match("^[0-9]{8}$").And.Not.EqualTo(receiptNo));
             var saved = Find<DataGridView>(desk, "dataGridView1").Rows[rows];
             Assert.That(new[] { saved.Cells[1].Value, saved.Cells[4].Value, saved.Cells[9].Value }, Is.EqualTo(new[] { "M001", "12.5", receiptNo }));
-            double total = 0;
-            foreach (var row in Mis("/api/get_deliveries_pellerix.php"))
-                total += (double)row.weighed_kgs;
-            Assert.That(Text(desk, "label1"), Is.EqualTo(total.ToString("N")));
+            Assert.That(Text(desk, "label1"), Is.EqualTo(DeliveredTotal()));
         }
 
         [Test]
@@ -72,8 +69,9 @@ namespace TestAppCSharp.Tests
             int rows = Mis("/api/get_deliveries_pellerix.php").Count;
             Fill(desk, "M002", "7.25", "Cherry", "Main crop");
             Assert.That(Answer(desk, "button14"), Is.EqualTo("Data Submitted Successfully"));
-            var stored = Mis("/api/get_deliveries_pellerix.php").Last;
-            Assert.That(Mis("/api/get_deliveries_pellerix.php").Count, Is.EqualTo(rows + 1));
+            var all = Mis("/api/get_deliveries_pellerix.php");
+            var stored = all.Last;
+            Assert.That(all.Count, Is.EqualTo(rows + 1));
             Assert.That(new[] { (string)stored.member_no, (string)stored.weighed_kgs }, Is.EqualTo(new[] { "M002", "7.25" }));
         }
     }

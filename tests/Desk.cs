@@ -131,6 +131,15 @@ namespace TestAppCSharp.Tests
             return text.StandardOutput.ReadToEnd();
         }
 
+        /// <summary>The "N"-formatted kilograms of all the stand-in's deliveries, as label1 shows them.</summary>
+        protected static string DeliveredTotal()
+        {
+            double total = 0;
+            foreach (var row in Mis("/api/get_deliveries_pellerix.php"))
+                total += (double)row.weighed_kgs;
+            return total.ToString("N");
+        }
+
         /// <summary>Reads a JSON answer of the MIS stand-in that App.config points at.</summary>
         protected static dynamic Mis(string path)
         {

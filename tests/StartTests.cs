@@ -20,10 +20,7 @@ namespace TestAppCSharp.Tests
             Assert.That(receipt.Distinct().Count(), Is.EqualTo(8));
             var rows = Mis("/api/get_deliveries_pellerix.php");
             Assert.That(Find<DataGridView>(desk, "dataGridView1").Rows.Count, Is.EqualTo(rows.Count));
-            double total = 0;
-            foreach (var row in rows)
-                total += (double)row.weighed_kgs;
-            Assert.That(Text(desk, "label1"), Is.EqualTo(total.ToString("N")));
+            Assert.That(Text(desk, "label1"), Is.EqualTo(DeliveredTotal()));
         }
 
         [Test]
