@@ -472,10 +472,10 @@ namespace TestAppCSharp
                 comD.DataBits = 8;
                 comD.Handshake = Handshake.None;
 
-                //assign to global
-                this.serialPort1 = comD;
                 //close port if open & re-open it
                 if (this.serialPort1 != null) if (this.serialPort1.IsOpen) this.serialPort1.Close();
+                //assign to global
+                this.serialPort1 = comD;
 
                 serialPort1.DataReceived += new SerialDataReceivedEventHandler(SerialPort1_DataReceived);
 

@@ -27,9 +27,13 @@ namespace TestAppCSharp.Tests
         [Test]
         public void StartConnectsToTheScaleOrSaysItCannot()
         {
-            SignIn("amina");
+            Form3 desk = SignIn("amina");
             Application.DoEvents();
             Assert.That(Messages, Is.Empty);
+            var port = typeof(Form3).GetField("serialPort1", BindingFlags.NonPublic | BindingFlags.Instance);
+            var first = (System.IO.Ports.SerialPort)port.GetValue(desk);
+            typeof(Form3).GetMethod("connectdevice", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(desk, null);
+            Assert.That(new[] { first.IsOpen, ((System.IO.Ports.SerialPort)port.GetValue(desk)).IsOpen }, Is.EqualTo(new[] { false, true }));
 
             string device = File.ReadAllText(DeviceFile);
             File.Delete(DeviceFile);
