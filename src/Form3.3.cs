@@ -135,10 +135,9 @@ namespace TestAppCSharp
                try
                 {
                     string rrinput2 = txtfinal.Text;
-                    // Throws when the weight text has fewer than two characters, and the catch
-                    // below then reports it as a connection problem. For "1234" the result is
-                    // "12".
-                    string rrinput = rrinput2.Remove(rrinput2.Length - 2, 2);
+                    // Drops the last two characters, so "1234" gives "12"; a weight text shorter
+                    // than that is kept as it is.
+                    string rrinput = rrinput2.Length < 2 ? rrinput2 : rrinput2.Remove(rrinput2.Length - 2, 2);
 
                     string rrsubmitSring = SubmitReadData().ToUpper();
 

@@ -67,12 +67,12 @@ namespace TestAppCSharp.Tests
             Assert.That(Answer(desk, "button14"), Is.EqualTo("Failed, please input all data and try again"));
 
             int rows = Mis("/api/get_deliveries_pellerix.php").Count;
-            Fill(desk, "M002", "7.25", "Cherry", "Main crop");
+            Fill(desk, "M002", "7", "Cherry", "Main crop");
             Assert.That(Answer(desk, "button14"), Is.EqualTo("Data Submitted Successfully"));
             var all = Mis("/api/get_deliveries_pellerix.php");
             var stored = all.Last;
             Assert.That(all.Count, Is.EqualTo(rows + 1));
-            Assert.That(new[] { (string)stored.member_no, (string)stored.weighed_kgs }, Is.EqualTo(new[] { "M002", "7.25" }));
+            Assert.That(new[] { (string)stored.member_no, (string)stored.weighed_kgs }, Is.EqualTo(new[] { "M002", "7" }));
         }
     }
 }
