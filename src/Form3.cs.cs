@@ -233,10 +233,17 @@ namespace TestAppCSharp
             label1.Text = sum.ToString("N");
             GenerateID();
 
-            WebClient wc = new WebClient();
-            string sujson = wc.DownloadString($"{MisUrl}/api/get_deliveries_pellerix.php");
-            List<Users> pers = JsonConvert.DeserializeObject<List<Users>>(sujson);
-            dataGridView1.DataSource = pers;
+            try
+            {
+                WebClient wc = new WebClient();
+                string sujson = wc.DownloadString($"{MisUrl}/api/get_deliveries_pellerix.php");
+                List<Users> pers = JsonConvert.DeserializeObject<List<Users>>(sujson);
+                dataGridView1.DataSource = pers;
+            }
+            catch (Exception exd)
+            {
+                MessageBox.Show(exd.Message);
+            }
             #endregion
         }
 

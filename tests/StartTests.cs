@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using NUnit.Framework;
 
@@ -21,6 +22,23 @@ namespace TestAppCSharp.Tests
             var rows = Mis("/api/get_deliveries_pellerix.php");
             Assert.That(Find<DataGridView>(desk, "dataGridView1").Rows.Count, Is.EqualTo(rows.Count));
             Assert.That(Text(desk, "label1"), Is.EqualTo(DeliveredTotal()));
+        }
+
+        [Test]
+        public void UnreachableServiceIsShownAndTheDeskStillOpens()
+        {
+            var url = typeof(Form3).GetField("MisUrl", BindingFlags.NonPublic | BindingFlags.Static);
+            string misUrl = (string)url.GetValue(null);
+            url.SetValue(null, "http://127.0.0.1:9");
+            try
+            {
+                Assert.That(SignIn("amina"), Is.Not.Null);
+                Assert.That(Message(), Does.Contain("ConnectFailure"));
+            }
+            finally
+            {
+                url.SetValue(null, misUrl);
+            }
         }
 
         [Test]
