@@ -500,6 +500,9 @@ namespace TestAppCSharp
             if (!string.IsNullOrEmpty(txtWeight.Text) && !string.IsNullOrEmpty(txtsecond.Text))
             {
                 txtsecond.Text = (Convert.ToDecimal(txtWeight.Text) + Convert.ToDecimal(txtsecond.Text)).ToString();
+                // The weight shown is now part of the added box, so until the next weight the
+                // final is that box alone.
+                txtfinal.Text = txtsecond.Text;
             }
         }
 

@@ -60,7 +60,7 @@ namespace TestAppCSharp.Tests
             Assert.That(Text(desk, "txtWeight"), Is.EqualTo("12.50"));
             Assert.That(Text(desk, "txtfinal"), Is.EqualTo("12.50"));
             Click(desk, "btnadd");
-            Assert.That(Text(desk, "txtsecond"), Is.EqualTo("12.50"));
+            Assert.That(new[] { Text(desk, "txtsecond"), Text(desk, "txtfinal") }, Is.EqualTo(new[] { "12.50", "12.50" }));
             Weigh(desk, "3.25");
             Assert.That(Text(desk, "txtfinal"), Is.EqualTo("15.75"));
             Assert.That(Text(desk, "txttotalacc"), Is.EqualTo((15.75m + previous).ToString()));
