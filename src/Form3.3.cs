@@ -226,8 +226,9 @@ namespace TestAppCSharp
             await FetchMemberTotal();
         }
         /// <summary>
-        /// Every outcome writes both total boxes. Any exception, non-success status, unsuccessful
-        /// reply or missing total leaves them at "0".
+        /// Every outcome writes both total boxes, except a reply for a member number that is no
+        /// longer in the box. Any exception, non-success status, unsuccessful reply or missing
+        /// total leaves them at "0".
         /// </summary>
         private async Task FetchMemberTotal()
         {
@@ -252,6 +253,11 @@ namespace TestAppCSharp
                     var response = await client.PostAsync(apiUrl, content);
 
                     string result = await response.Content.ReadAsStringAsync();
+
+                    // Each keystroke starts a fetch, so a slower reply for an earlier number must
+                    // not overwrite the total of the number now in the box.
+                    if (payload.member_number != txtmember.Text.Trim())
+                        return;
 
                     if (!response.IsSuccessStatusCode)
                     {
