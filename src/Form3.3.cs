@@ -172,6 +172,7 @@ namespace TestAppCSharp
 
             try
             {
+                dataGridView1.ClearSelection();
                 foreach (DataGridViewRow row in dataGridView1.Rows)
                 {
                     for (int rcell = 0; rcell < row.Cells.Count; rcell++)
@@ -180,8 +181,8 @@ namespace TestAppCSharp
                         if (row.Cells[rcell].Value != null && row.Cells[rcell].Value.ToString().ToLower().Contains(rtext))
                         {
                             int rindex = row.Index;
-                            // Rows are only ever selected here, never deselected, so matches from
-                            // earlier keystrokes stay selected.
+                            // The selection was cleared above, so only this search's matches
+                            // stay selected.
                             dataGridView1.Rows[rindex].Selected = true;
                             // One matching cell is enough, so the rest of the row is skipped.
                             break;

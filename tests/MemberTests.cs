@@ -75,7 +75,6 @@ namespace TestAppCSharp.Tests
         {
             Form3 desk = SignIn("amina");
             var grid = Find<DataGridView>(desk, "dataGridView1");
-            grid.ClearSelection();
             Find<TextBox>(desk, "txtsearch").Text = "kamau";
             Raise(Find<TextBox>(desk, "txtsearch"), "OnKeyUp", new KeyEventArgs(Keys.U));
             var rows = grid.Rows.Cast<DataGridViewRow>().ToList();
