@@ -120,6 +120,7 @@ namespace TestAppCSharp
             // catch instead of returning "Failed".
             HttpWebResponse rrresponse = (HttpWebResponse)rrequest.GetResponse();
             string rrresponseString = new StreamReader(rrresponse.GetResponseStream()).ReadToEnd();
+            rrresponse.Close();
 
             rreply = rrresponseString;
             return rreply;

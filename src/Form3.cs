@@ -145,9 +145,11 @@ namespace TestAppCSharp
         public static string HttpGet(string URI)
         {
             System.Net.WebRequest req = System.Net.WebRequest.Create(URI);
-            System.Net.WebResponse resp = req.GetResponse();
-            System.IO.StreamReader sr = new System.IO.StreamReader(resp.GetResponseStream());
-            return sr.ReadToEnd().Trim();
+            using (System.Net.WebResponse resp = req.GetResponse())
+            using (System.IO.StreamReader sr = new System.IO.StreamReader(resp.GetResponseStream()))
+            {
+                return sr.ReadToEnd().Trim();
+            }
         }
 
         public void Getmembers()
