@@ -188,6 +188,8 @@ namespace TestAppCSharp
                 // closed out instead of being left open.
                 pd.PrintController.OnEndPrint(pd, new PrintEventArgs());
             }
+            pv.Dispose();
+            pd.Dispose();
         }
         private void pd_PrintPagee(object sender, PrintPageEventArgs e)
         {
@@ -201,6 +203,8 @@ namespace TestAppCSharp
             Font fa = new Font("Arial", 10, FontStyle.Bold);
             SolidBrush blacklight = new SolidBrush(Color.Gray);
             g.DrawString(reprint(), fa, blacklight, 10, 10);
+            fa.Dispose();
+            blacklight.Dispose();
         }
         public string reprint()
         {

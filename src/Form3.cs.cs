@@ -332,6 +332,8 @@ namespace TestAppCSharp
                 // On a print failure, the print controller is told the job has ended.
                 printDocument.PrintController.OnEndPrint(printDocument, new PrintEventArgs());
             }
+            printPreviewDialog.Dispose();
+            printDocument.Dispose();
             #endregion
         }
         private void pd_PrintPage(object sender, PrintPageEventArgs e)
@@ -346,6 +348,8 @@ namespace TestAppCSharp
             SolidBrush sb = new SolidBrush(Color.Gray);
 
             g.DrawString(GetPrintStr(), printFont, sb, 10, 10);
+            printFont.Dispose();
+            sb.Dispose();
             #endregion
         }
 
