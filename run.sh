@@ -31,6 +31,7 @@ build() {
 standins() {
     # MIS web service and SMS gateway
     pkill -f MisServer.dll || true
+    while pgrep -f MisServer.dll >/dev/null; do sleep 0.2; done
     (cd stubs/MisServer && exec dotnet bin/Debug/net10.0/MisServer.dll --urls http://127.0.0.1:8080) >"$run/mis.log" 2>&1 </dev/null &
     # receipt printer: a CUPS-PDF queue, set as the default printer
     service cups start >>"$run/standins.log" 2>&1 </dev/null
@@ -41,7 +42,10 @@ standins() {
     service mariadb start >>"$run/standins.log" 2>&1 </dev/null
     mysql < stubs/coop_mis.sql
     # scale: a pty pair; the program opens .run/scale, scale.sh writes frames into .run/scale-in
+    # the old pair removes its links when it exits, so it must be gone before the new one starts
     pkill -f "link=$run/scale" || true
+    while pgrep -f "link=$run/scale" >/dev/null; do sleep 0.2; done
+    rm -f "$run/scale" "$run/scale-in"
     socat pty,raw,echo=0,link="$run/scale" pty,raw,echo=0,link="$run/scale-in" >>"$run/standins.log" 2>&1 </dev/null &
     for i in $(seq 30); do [ -e "$run/scale" ] && curl -s -o /dev/null http://127.0.0.1:8080/api/get_members.php && break; sleep 1; done
     # the device file connectdevice reads, in the format CreateDevices writes
