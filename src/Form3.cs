@@ -4,10 +4,7 @@ using MySqlConnector;
 using System.Drawing.Printing;
 using Newtonsoft.Json;
 using System.Text;
-using MBox = System.Windows.Forms.MessageBox;
 using System.Collections.Generic;
-using BoxIcon = System.Windows.Forms.MessageBoxIcon;
-using BoxButtons = System.Windows.Forms.MessageBoxButtons;
 using System.Threading;
 using System.Xml;
 using System.Net;
@@ -485,7 +482,7 @@ namespace TestAppCSharp
             }
             catch (Exception ex)
             {
-                MBox.Show("Invalid config data. Unable to communicate with Weighing Scale.");
+                MessageBox.Show("Invalid config data. Unable to communicate with Weighing Scale.");
             }
         }
 
