@@ -27,7 +27,7 @@ namespace TestAppCSharp
         MySqlConnection connection = new MySqlConnection(System.Configuration.ConfigurationManager.ConnectionStrings["coop_mis"].ConnectionString);
         private MySqlCommand command;
         private PaperSize pageSize;
-        private List<string> arrProjectList;
+        private List<string> memberList;
         private const int CP_NOCLOSE_BUTTON = 0x200;
         private BackgroundWorker backgroundWorker1;
         private TextBox txtWeight;
@@ -153,7 +153,7 @@ namespace TestAppCSharp
         {
             try
             {
-                arrProjectList = new List<string>();
+                memberList = new List<string>();
                 cboMemberno.Items.Clear();
                 var httpWebRequest = (HttpWebRequest)WebRequest.Create(MisUrl + "/api/get_members.php");
                 var httpResponse = (HttpWebResponse)httpWebRequest.GetResponse();
@@ -169,21 +169,19 @@ namespace TestAppCSharp
                             var farmerList = JsonConvert.DeserializeObject<List<FarmerExample>>(result);
                             foreach (var farmer in farmerList)
                             {
-                                arrProjectList.Add(farmer.member_no + "~" + farmer.member_name + "~" + farmer.phone + "~" + farmer.weighed_kgs);
-                                cboMemberno.Items.Add((object)(farmer.member_no + "~" + farmer.member_name + "~" + farmer.phone + "~" + farmer.weighed_kgs));
+                                memberList.Add(farmer.member_no + "~" + farmer.member_name + "~" + farmer.phone + "~" + farmer.weighed_kgs);
+                                cboMemberno.Items.Add(farmer.member_no + "~" + farmer.member_name + "~" + farmer.phone + "~" + farmer.weighed_kgs);
                             }
                         }
-                        catch (Exception ex)
+                        catch (Exception)
                         {
-                            string s = ex.ToString();
                         }
 
                     }
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string s = ex.ToString();
             }
 
         }
@@ -195,12 +193,12 @@ namespace TestAppCSharp
                 try
                 {
                     string filter_param = cboMemberno.Text;
-                    List<string> filter_project_code = arrProjectList.FindAll(x => x.Contains(filter_param));
+                    List<string> filteredMembers = memberList.FindAll(x => x.Contains(filter_param));
 
-                    cboMemberno.DataSource = filter_project_code;
+                    cboMemberno.DataSource = filteredMembers;
 
                     if (string.IsNullOrWhiteSpace(filter_param))
-                        cboMemberno.DataSource = arrProjectList;
+                        cboMemberno.DataSource = memberList;
 
                     cboMemberno.DroppedDown = true;
                     cboMemberno.IntegralHeight = true;
@@ -209,9 +207,8 @@ namespace TestAppCSharp
                     cboMemberno.SelectionStart = filter_param.Length;
                     cboMemberno.SelectionLength = 0;
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    string s = ex.ToString();
                 }
             }));
         }
@@ -222,14 +219,13 @@ namespace TestAppCSharp
             {
                 try
                 {
-                    string[] Project_code = cboMemberno.Text.ToString().Split(new char[] { '~' });
-                    txtmember.Text = Project_code[0];
-                    txtname.Text = Project_code[1];
-                    txtphone.Text = Project_code[2];
+                    string[] fields = cboMemberno.Text.Split(new char[] { '~' });
+                    txtmember.Text = fields[0];
+                    txtname.Text = fields[1];
+                    txtphone.Text = fields[2];
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    string s = ex.ToString();
                 }
             }));
         }
