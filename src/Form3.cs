@@ -282,7 +282,6 @@ namespace TestAppCSharp
             {
                 decimal wght = 0;
                 decimal currentwght = 0;
-                string theweight = "No weight received.";
                 SerialPort sp = (SerialPort)sender;
                 string sd = sp.ReadExisting();
                 if (sd.Contains(".") && sd.Contains("KG") && sd.Contains(","))
@@ -294,11 +293,8 @@ namespace TestAppCSharp
 
                     decimal.TryParse(str, out wght);
 
-                    decimal diff = FindDifference(wght, currentwght);
-
                     if (wght != currentwght && wght > 0)
                     {
-                        theweight = text + "." + text1 + "KG";
                         this.Invoke(new Action(() =>
                         {
                             txtWeight.Text = wght.ToString();
@@ -396,7 +392,6 @@ namespace TestAppCSharp
             {
                 decimal wght = 0;
                 decimal currentwght = 0;
-                string theweight = "No weight received.";
                 this.Invoke(new EventHandler(delegate
                 {
                     int c = serialPort1.BytesToRead;
@@ -418,11 +413,8 @@ namespace TestAppCSharp
 
                         decimal.TryParse(str, out wght);
 
-                        decimal diff = FindDifference(wght, currentwght);
-
                         if (wght != currentwght && wght > 0)
                         {
-                            theweight = text + "." + text1 + "KG";
                             this.Invoke(new Action(() =>
                             {
                                 txtWeight.Text = wght.ToString();
@@ -438,7 +430,6 @@ namespace TestAppCSharp
                             }));
                         }
                     }
-                    string[] lines = entireDataString.Split(new char[] { ',' });
                 }));
             }
             catch (Exception ex)
@@ -453,15 +444,14 @@ namespace TestAppCSharp
             {
                 CreateDevices("", "", "COM4", "9600");
 
-                string[] strs = this.GetDevices().Split(new char[] { '~' });
+                string[] device = this.GetDevices().Split(new char[] { '~' });
 
-                int number;
-                number = int.Parse(strs[3]);
+                int baudRate = int.Parse(device[3]);
 
-                var comD = new SerialPort(strs[2]);
+                var comD = new SerialPort(device[2]);
 
                 //settings
-                comD.BaudRate = number;
+                comD.BaudRate = baudRate;
                 comD.Parity = Parity.None;
                 comD.StopBits = StopBits.One;
                 comD.DataBits = 8;
