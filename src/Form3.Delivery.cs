@@ -188,8 +188,8 @@ namespace TestAppCSharp
         void checkKillApp()
         {
             Process thisProc = Process.GetCurrentProcess();
-            Process[] allPro2 = Process.GetProcessesByName(thisProc.ProcessName);
-            foreach (Process procToKill in allPro2)
+            Process[] processes = Process.GetProcessesByName(thisProc.ProcessName);
+            foreach (Process procToKill in processes)
             {
                 // Skips the current process so it does not kill itself.
                 if (procToKill.Id != thisProc.Id)
@@ -201,7 +201,7 @@ namespace TestAppCSharp
         #endregion
 
 
-        #region//COM Port Reading Section
+        #region//Loading the desk
         private void Form3_Load(object sender, EventArgs e)
         {
             txtstaff.Text = currentUser;
@@ -217,8 +217,7 @@ namespace TestAppCSharp
             }
             catch (Exception exd)
             {
-                string ss = exd.ToString();
-                MessageBox.Show(ss);
+                MessageBox.Show(exd.ToString());
             }
             #endregion
             #region//initial calculation of total KGs
@@ -318,7 +317,7 @@ namespace TestAppCSharp
             printDocument.DefaultPageSettings.Margins = margins;
             // PaperSize takes hundredths of an inch, so this page is 300 wide and 400 (4 inches)
             // tall.
-            PaperSize pkCustomSize1 = new PaperSize("First custom size", getYc(80), 400);
+            PaperSize pkCustomSize1 = new PaperSize("First custom size", getPaperWidth(80), 400);
             printDocument.DefaultPageSettings.PaperSize = pkCustomSize1;
 
             printDocument.PrintPage += pd_PrintPage;
@@ -338,10 +337,10 @@ namespace TestAppCSharp
         }
         private void pd_PrintPage(object sender, PrintPageEventArgs e)
         {
-            SetInvoiceData(e.Graphics);
+            SetReceiptData(e.Graphics);
         }
 
-        private void SetInvoiceData(Graphics g)
+        private void SetReceiptData(Graphics g)
         {
             #region//create what will be printed
             Font printFont = new Font("Arial", 10, FontStyle.Bold);
@@ -357,11 +356,11 @@ namespace TestAppCSharp
         /// The integer part of the division is kept before multiplying by 100. For example, 80 /
         /// 25.4 = 3.15, which truncates to 3 and returns 300.
         /// </summary>
-        private int getYc(double cm)
+        private int getPaperWidth(double mm)
         {
-            //Convert cm to 3, 4 and 5 inch
+            //Convert mm to 3, 4 and 5 inch
             //In our case its 3 inch
-            return (int)(cm / 25.4) * 100;
+            return (int)(mm / 25.4) * 100;
         }
 
         /// <summary>
@@ -371,43 +370,43 @@ namespace TestAppCSharp
         public string GetPrintStr()
         {
             #region//fetch data to be displayed in receipt
-            StringBuilder sbpaln = new StringBuilder();
-            string first = "Cyvanix Farmers' Cooperative Society";
+            StringBuilder receipt = new StringBuilder();
+            string society = "Cyvanix Farmers' Cooperative Society";
             string member = txtmember.Text;
             string name = txtname.Text;
             string product = txtproduct.Text;
             string date = txtdate.Text;
-            string recep = txtstaff.Text;
-            string sub = txtfactory.Text;
-            string vc = txtvc.Text;
-            string pcname = Environment.MachineName;
+            string staff = txtstaff.Text;
+            string factory = txtfactory.Text;
+            string voucher = txtvc.Text;
+            string machineName = Environment.MachineName;
             #endregion
-            #region//display ingfo in receipt
-            sbpaln.Append(first + "\r\n");
-            sbpaln.Append("----------------------------------------------------------" + "\r\n");
-            sbpaln.Append(" " + "\r\n");
-            sbpaln.Append("Date: " + date + "\r\n");
-            sbpaln.Append("Farmer No: " + member + "\r\n");
-            sbpaln.Append($"{name}" + "\r\n");
-            sbpaln.Append($"{sub}" + "\r\n");
-            sbpaln.Append(" " + "\r\n");
-            sbpaln.Append($"==================================================="+ "\r\n");
-            sbpaln.Append("TYPE: " + product + "\r\n");
-            sbpaln.Append(" " + "\r\n");
-            sbpaln.Append("Today's KGS: " + txtfinal.Text+ "\r\n");
-            sbpaln.Append(" " + "\r\n");
-            sbpaln.Append("PREV KGS: " + txtaccum.Text + "\r\n");
-            sbpaln.Append("CUMM KGS: " + txttotalacc.Text + "\r\n");
-            sbpaln.Append(" " + "\r\n");
-            sbpaln.Append($"===================================================" + "\r\n");
-            sbpaln.Append("Receipt NO." + vc + "\r\n");
-            sbpaln.Append("Staff: " + recep + "\r\n");
-            sbpaln.Append("Signature: ___________________ " + "\r\n");
-            sbpaln.Append("Thank you Cyvanix FCS" + "\r\n");
-            sbpaln.Append("----------------------------------------------------------" + "\r\n");
+            #region//display info in receipt
+            receipt.Append(society + "\r\n");
+            receipt.Append("----------------------------------------------------------" + "\r\n");
+            receipt.Append(" " + "\r\n");
+            receipt.Append("Date: " + date + "\r\n");
+            receipt.Append("Farmer No: " + member + "\r\n");
+            receipt.Append(name + "\r\n");
+            receipt.Append(factory + "\r\n");
+            receipt.Append(" " + "\r\n");
+            receipt.Append("==================================================="+ "\r\n");
+            receipt.Append("TYPE: " + product + "\r\n");
+            receipt.Append(" " + "\r\n");
+            receipt.Append("Today's KGS: " + txtfinal.Text+ "\r\n");
+            receipt.Append(" " + "\r\n");
+            receipt.Append("PREV KGS: " + txtaccum.Text + "\r\n");
+            receipt.Append("CUMM KGS: " + txttotalacc.Text + "\r\n");
+            receipt.Append(" " + "\r\n");
+            receipt.Append("===================================================" + "\r\n");
+            receipt.Append("Receipt NO." + voucher + "\r\n");
+            receipt.Append("Staff: " + staff + "\r\n");
+            receipt.Append("Signature: ___________________ " + "\r\n");
+            receipt.Append("Thank you Cyvanix FCS" + "\r\n");
+            receipt.Append("----------------------------------------------------------" + "\r\n");
             // Footer – machine id
-            sbpaln.Append(pcname);
-            return sbpaln.ToString();
+            receipt.Append(machineName);
+            return receipt.ToString();
             #endregion
         }
       
@@ -420,7 +419,6 @@ namespace TestAppCSharp
         protected void GenerateID()
         {
             string chars = "1234567890";
-            string refno = chars;
             int length = 8;
             string result = string.Empty;
             for (int i = 0; i < length; i++)
@@ -430,8 +428,8 @@ namespace TestAppCSharp
                 // positions is distinct.
                 do
                 {
-                    int index = new Random().Next(0, refno.Length);
-                    refid = refno.ToCharArray()[index].ToString();
+                    int index = new Random().Next(0, chars.Length);
+                    refid = chars[index].ToString();
                 } while (result.IndexOf(refid) != -1);
 
                 result += refid;
