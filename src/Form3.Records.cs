@@ -168,11 +168,11 @@ namespace TestAppCSharp
 
             pd.DefaultPageSettings.Margins = margins;
 
-            // Width comes from getYc for an 80 mm roll and the height is fixed at 400 in
+            // Width comes from getPaperWidth for an 80 mm roll and the height is fixed at 400 in
             // hundredths of an inch.
-            PaperSize ps = new PaperSize("First custom size", getYc(80), 400);
+            PaperSize ps = new PaperSize("First custom size", getPaperWidth(80), 400);
             pd.DefaultPageSettings.PaperSize = ps;
-            pd.PrintPage += new PrintPageEventHandler(pd_PrintPagee);
+            pd.PrintPage += new PrintPageEventHandler(pd_PrintReprintPage);
             pv.Document = pd;
             pv.ShowDialog();
             // Mono's preview leaves its own controller on the document, which would send the page
@@ -191,64 +191,64 @@ namespace TestAppCSharp
             pv.Dispose();
             pd.Dispose();
         }
-        private void pd_PrintPagee(object sender, PrintPageEventArgs e)
+        private void pd_PrintReprintPage(object sender, PrintPageEventArgs e)
         {
             // Passes the page Graphics as the drawing target; the whole receipt is drawn as one
             // string, so the 400-unit page height limits how much of it shows.
-            SetInvoiceDataa(e.Graphics);
+            SetReprintData(e.Graphics);
         }
-        private void SetInvoiceDataa(Graphics g)
+        private void SetReprintData(Graphics g)
         {
 
-            Font fa = new Font("Arial", 10, FontStyle.Bold);
-            SolidBrush blacklight = new SolidBrush(Color.Gray);
-            g.DrawString(reprint(), fa, blacklight, 10, 10);
-            fa.Dispose();
-            blacklight.Dispose();
+            Font printFont = new Font("Arial", 10, FontStyle.Bold);
+            SolidBrush sb = new SolidBrush(Color.Gray);
+            g.DrawString(reprint(), printFont, sb, 10, 10);
+            printFont.Dispose();
+            sb.Dispose();
         }
         public string reprint()
         {
 
             var formatbuilder = new System.Text.StringBuilder();
-            string cb_name = "Sample Growers' Union";
-            string lb1_reciepnumb = txtmemberr.Text;
-            string cb7_Name = txtnamee.Text;
-            string tb2_descript = txtproductt.Text;
-            string time = txtdatee.Text;
-            string lb5_cashier = txtstafff.Text;
-            string lb6_station = txtfactoryy.Text;
-            string tb5_vctn = txtvcc.Text;
+            string society = "Sample Growers' Union";
+            string member = txtmemberr.Text;
+            string name = txtnamee.Text;
+            string product = txtproductt.Text;
+            string date = txtdatee.Text;
+            string staff = txtstafff.Text;
+            string factory = txtfactoryy.Text;
+            string voucher = txtvcc.Text;
 
             // The printed total adds this delivery's kilograms to the cumulative figure, e.g.
             // "120.5" and "30" give "150.5". Both boxes must hold decimal text or
             // Convert.ToDecimal throws here and nothing prints.
-            string cb1_total = (Convert.ToDecimal(txtaccum.Text) + Convert.ToDecimal(txtfinall.Text)).ToString();
-            string computer = Environment.MachineName;
-            formatbuilder.Append(cb_name + "\r\n");
+            string total = (Convert.ToDecimal(txtaccum.Text) + Convert.ToDecimal(txtfinall.Text)).ToString();
+            string machineName = Environment.MachineName;
+            formatbuilder.Append(society + "\r\n");
 
             formatbuilder.Append("----------------------------------------------------------\r\n");
             formatbuilder.Append(" " + "\r\n");
-            formatbuilder.Append("Date: " + time + "\r\n");
-            formatbuilder.Append("Farmer No: " + lb1_reciepnumb + "\r\n");
-            formatbuilder.Append(cb7_Name + "\r\n");
+            formatbuilder.Append("Date: " + date + "\r\n");
+            formatbuilder.Append("Farmer No: " + member + "\r\n");
+            formatbuilder.Append(name + "\r\n");
 
-            formatbuilder.Append(lb6_station + "\r\n");
+            formatbuilder.Append(factory + "\r\n");
             formatbuilder.Append(" " + "\r\n");
             formatbuilder.Append("===================================================\r\n");
-            formatbuilder.Append("TYPE: " + tb2_descript + "\r\n");
+            formatbuilder.Append("TYPE: " + product + "\r\n");
             formatbuilder.Append(" " + "\r\n");
             formatbuilder.Append("KGS: " + txtfinall.Text + "\r\n");
             formatbuilder.Append("CUMM KGS: " + txtaccum.Text + "\r\n");
             formatbuilder.Append(" " + "\r\n");
             formatbuilder.Append("===================================================\r\n");
-            formatbuilder.Append("Receipt NO." + tb5_vctn + "\r\n");
-            formatbuilder.Append("Staff: " + lb5_cashier + "\r\n");
+            formatbuilder.Append("Receipt NO." + voucher + "\r\n");
+            formatbuilder.Append("Staff: " + staff + "\r\n");
             formatbuilder.Append("Signature: ___________________ \r\n");
 
             formatbuilder.Append("Thank you SGU\r\n");
             formatbuilder.Append("----------------------------------------------------------\r\n");
 
-            formatbuilder.Append(computer);
+            formatbuilder.Append(machineName);
 
             return formatbuilder.ToString();
         }
@@ -258,15 +258,15 @@ namespace TestAppCSharp
             // Same sum as on the receipt, so a non-numeric kilogram box throws before any message
             // is sent.
             string total = (Convert.ToDecimal(txtaccum.Text) + Convert.ToDecimal(txtfinall.Text)).ToString();
-            string mesage = "Hi " + txtnamee.Text + Environment.NewLine +
+            string message = "Hi " + txtnamee.Text + Environment.NewLine +
                         "Member No: " + txtmemberr.Text + Environment.NewLine +
                                         "KGs: " + txtfinall.Text + Environment.NewLine +
                                         "Cum KGs: " + txtaccumm.Text + Environment.NewLine +
                                     "Date: " + txtdatee.Text + Environment.NewLine +
                             "Voucher NO.: " + txtvcc.Text;
 
-            string tly = SendSMS(phonenum, mesage, "YOUR_SMS_API_KEY");
-            MessageBox.Show(tly);
+            string reply = SendSMS(phonenum, message, "YOUR_SMS_API_KEY");
+            MessageBox.Show(reply);
         }
 
         private void btnprint_Click(object sender, EventArgs e)
@@ -283,11 +283,10 @@ namespace TestAppCSharp
             {
                 try
                 {
-                    string tmr = cboMemberno.Text.ToString();
-                    string[] mem = tmr.Split('~');
-                    txtmember.Text = mem[0];
-                    txtname.Text = mem[1];
-                    txtphone.Text = mem[2];
+                    string[] fields = cboMemberno.Text.Split('~');
+                    txtmember.Text = fields[0];
+                    txtname.Text = fields[1];
+                    txtphone.Text = fields[2];
 
                 }
                 catch (Exception)
