@@ -84,8 +84,6 @@ namespace TestAppCSharp
 
         public string SubmitReadData()
         {
-            string rreply = "Failed";
-
             HttpWebRequest rrequest = (HttpWebRequest)WebRequest.Create(MisUrl + "/api/input.php");
 
             // Each value is escaped so that an "&" or "=" typed by staff cannot split a field or
@@ -122,8 +120,7 @@ namespace TestAppCSharp
             string rrresponseString = new StreamReader(rrresponse.GetResponseStream()).ReadToEnd();
             rrresponse.Close();
 
-            rreply = rrresponseString;
-            return rreply;
+            return rrresponseString;
         }
 
         private void submit_Click(object sender, EventArgs e)
@@ -135,16 +132,11 @@ namespace TestAppCSharp
 
                try
                 {
-                    string rrinput2 = txtfinal.Text;
-                    // Drops the last two characters, so "1234" gives "12"; a weight text shorter
-                    // than that is kept as it is.
-                    string rrinput = rrinput2.Length < 2 ? rrinput2 : rrinput2.Remove(rrinput2.Length - 2, 2);
-
-                    string rrsubmitSring = SubmitReadData().ToUpper();
+                    string reply = SubmitReadData().ToUpper();
 
                     // Any reply that contains "failed" in any letter case counts as a failure, and
                     // every other reply counts as success.
-                    if (rrsubmitSring.Contains("FAILED") == false)
+                    if (reply.Contains("FAILED") == false)
                     {
                         MessageBox.Show("Data Submitted Successfully");
                     }
