@@ -115,7 +115,7 @@ namespace TestAppCSharp
             }
 
             // A non-success HTTP status throws a WebException here, which reaches the caller's
-            // catch instead of returning "Failed".
+            // catch.
             HttpWebResponse rrresponse = (HttpWebResponse)rrequest.GetResponse();
             string rrresponseString = new StreamReader(rrresponse.GetResponseStream()).ReadToEnd();
             rrresponse.Close();
