@@ -234,10 +234,7 @@ namespace TestAppCSharp
 
             try
             {
-                WebClient wc = new WebClient();
-                string sujson = wc.DownloadString($"{MisUrl}/api/get_deliveries_pellerix.php");
-                List<Users> pers = JsonConvert.DeserializeObject<List<Users>>(sujson);
-                dataGridView1.DataSource = pers;
+                loadgrid();
             }
             catch (Exception exd)
             {
